@@ -79,9 +79,10 @@ showAR.AnchorTopRight = Make("AnchorTopRight");
 showAR.Info = layout.info;
 showAR.apollo = Make("apollo");
 
-// ShowHideObjects finds its objects by tag, and only active ones: it gets objects of its own.
+// ShowHideObjects finds its objects by tag: it gets objects of its own, the logo inactive until shown.
 foreach (string tag in new[] { "MainCamera", "Logo", "FlashButton", "Gestures", "AnchorTopLeft", "AnchorTopRight", "Info", "Apollo" })
 	Make(tag).tag = tag;
+GameObject.FindGameObjectWithTag("Logo").SetActive(false);
 ShowHideObjects showByTag = Script<ShowHideObjects>("buttonARByTag");
 
 SelectLanguage language = Script<SelectLanguage>("flag_eng");
@@ -140,7 +141,7 @@ Print("tap on nothing", "focus " + CameraDevice.Instance.CurrentFocusMode);
 showMenu.gameObject.SendMessage("OnClick");
 Print("open menu", "buttons active " + showMenu.buttons.activeSelf + ", buttonShow active " + showMenu.buttonShow.activeSelf);
 showByTag.gameObject.SendMessage("OnClick");
-Print("AR by tag", "MainCamera active " + GameObject.FindGameObjectWithTag("MainCamera").activeSelf
+Print("AR by tag", "Logo active " + GameObject.FindGameObjectWithTag("Logo").activeSelf
       + ", AnchorTopLeft found " + (GameObject.FindGameObjectWithTag("AnchorTopLeft") != null));
 showAR.gameObject.SendMessage("OnClick");
 Print("AR by reference", "AR camera enabled " + showAR.arCamera.enabled + ", logo active " + showAR.logo.activeSelf

@@ -18,17 +18,29 @@ public class ShowHideObjects : MonoBehaviour
 	/// </summary>
 	void OnClick ()
 	{
-		// FindGameObjectWithTag only finds active objects, so each tag below must be on an active
-		// object at click time or a null is dereferenced.
-		GameObject.FindGameObjectWithTag("MainCamera").SetActive(true);
-		GameObject.FindGameObjectWithTag("Logo").SetActive(true);
-		GameObject.FindGameObjectWithTag("FlashButton").SetActive(true);
-		GameObject.FindGameObjectWithTag("Gestures").SetActive(true);
+		// FindGameObjectWithTag only finds active objects, so the objects to show, inactive until
+		// now, are found among all objects; each tag to hide must be on an active object.
+		FindWithTagIncludingInactive("MainCamera").SetActive(true);
+		FindWithTagIncludingInactive("Logo").SetActive(true);
+		FindWithTagIncludingInactive("FlashButton").SetActive(true);
+		FindWithTagIncludingInactive("Gestures").SetActive(true);
 
 		GameObject.FindGameObjectWithTag("AnchorTopLeft").SetActive(false);
 		GameObject.FindGameObjectWithTag("AnchorTopRight").SetActive(false);
 		GameObject.FindGameObjectWithTag("Info").SetActive(false);
 		GameObject.FindGameObjectWithTag("Apollo").SetActive(false);
 		
+	}
+
+	/// <summary>
+	/// The first object with the tag, active or not; null if there is none.
+	/// </summary>
+	GameObject FindWithTagIncludingInactive(string tag)
+	{
+		foreach (GameObject found in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+		{
+			if (found.tag == tag) return found;
+		}
+		return null;
 	}
 }

@@ -271,6 +271,17 @@ namespace UnityEngine
 		}
 	}
 
+	public static class Resources
+	{
+		/// <summary>Every object of the scene of that type, inactive ones too; no assets are loaded here.</summary>
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			List<Object> all = new List<Object>(GameObject.scene);
+			foreach (GameObject go in GameObject.scene) all.AddRange(go.components);
+			return all.FindAll(type.IsInstanceOfType).ToArray();
+		}
+	}
+
 	public static class Debug { public static void Log(object message) { Console.WriteLine(message); } }
 
 	/// <summary>Kept in memory for the run.</summary>

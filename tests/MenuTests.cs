@@ -146,6 +146,7 @@ public class MenuTests : Scene
 		string[] hiddenTags = { "AnchorTopLeft", "AnchorTopRight", "Info", "Apollo" };
 		GameObject[] shown = System.Array.ConvertAll(shownTags, t => new GameObject(t) { tag = t });
 		GameObject[] hidden = System.Array.ConvertAll(hiddenTags, t => new GameObject(t) { tag = t });
+		foreach (GameObject o in shown) o.SetActive(false);
 		Make<ShowHideObjects>("button").gameObject.SendMessage("OnClick");
 		Assert.All(shown, o => Assert.True(o.activeSelf));
 		Assert.All(hidden, o => Assert.False(o.activeSelf));
