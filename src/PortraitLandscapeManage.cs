@@ -79,6 +79,8 @@ public class PortraitLandscapeManage : MonoBehaviour {
 			// Anchored bottom-left so the row uses positive x; the landscape branch anchors
 			// bottom-right and uses negative x.
 			anchor.side = UIAnchor.Side.BottomLeft;
+			// Full size again after a landscape layout halved the root.
+			transform.localScale = new Vector3(1f, 1f, 1f);
 			float txtOffset = 6f;
 			offsetH = web.transform.FindChild("Sprite").transform.localScale.x;
 			float scale = 1f;
@@ -132,7 +134,7 @@ public class PortraitLandscapeManage : MonoBehaviour {
 			if (Screen.width <= 320) toJustDebug = 0;
 			
 			// imageButtonHide has not been moved yet, so this reads the previous layout's
-			// position, and the root's current x scale, which a landscape layout leaves at 0.5.
+			// position.
 			h = (Screen.height - logo.transform.localScale.y * topTitle.transform.localScale.y
 			     - arrow.transform.localScale.y * topTitle.transform.localScale.y
 			     - imageButtonHide.transform.localPosition.y

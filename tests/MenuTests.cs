@@ -52,6 +52,17 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
+	public void TurnBackToPortraitLaysOutAtFullSize()
+	{
+		PortraitLandscapeManage menu = StartLayout(false);
+		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		menu.gameObject.SendMessage("Update");
+		Screen.orientation = ScreenOrientation.Portrait;
+		menu.gameObject.SendMessage("Update");
+		Assert.Equal(1f, menu.transform.localScale.x);
+	}
+
+	[Fact]
 	public void SimulatedLandscapeIsNeverLaidOutAgain()
 	{
 		PortraitLandscapeManage menu = StartLayout(true);
