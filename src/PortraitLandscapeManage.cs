@@ -133,11 +133,10 @@ public class PortraitLandscapeManage : MonoBehaviour {
 			// Keeps 50 units free, except on screens 320 wide or narrower.
 			if (Screen.width <= 320) toJustDebug = 0;
 			
-			// imageButtonHide has not been moved yet, so this reads the previous layout's
-			// position.
+			// imageButtonHide is moved to iPosHide only below, so its new height is read from there.
 			h = (Screen.height - logo.transform.localScale.y * topTitle.transform.localScale.y
 			     - arrow.transform.localScale.y * topTitle.transform.localScale.y
-			     - imageButtonHide.transform.localPosition.y
+			     - iPosHide.y
 			     - imageButtonHide.transform.localScale.y * transform.localScale.x
 			     - toJustDebug);
 			Debug.Log("DIMENSIONS. screen: " + Screen.width + "x" + Screen.height

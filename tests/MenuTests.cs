@@ -36,6 +36,8 @@ public class MenuTests : Scene
 		Assert.Equal(20f + 4 * 89.2f, menu.mobile.transform.localPosition.x, 3);
 		Assert.Equal(440f, menu.panelHTMLpage.GetComponent<UIPanel>().clipRange.z);
 		Assert.Equal(440, menu.html.GetComponent<NGUIHTML>().maxLineWidth);
+		// 800 less logo and arrow (0.8 each), the hide button at y 112 and 0.8 tall, and 50.
+		Assert.Equal(635.6f, menu.panelHTMLpage.GetComponent<UIPanel>().clipRange.w, 3);
 	}
 
 	[Fact]
@@ -60,6 +62,7 @@ public class MenuTests : Scene
 		Screen.orientation = ScreenOrientation.Portrait;
 		menu.gameObject.SendMessage("Update");
 		Assert.Equal(1f, menu.transform.localScale.x);
+		Assert.Equal(635.6f, menu.panelHTMLpage.GetComponent<UIPanel>().clipRange.w, 3);
 	}
 
 	[Fact]
