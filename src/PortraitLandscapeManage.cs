@@ -168,11 +168,11 @@ public class PortraitLandscapeManage : MonoBehaviour {
 		}
 		htmlBackground.transform.localScale = new Vector3(w , h , 1);
 		// The top edge sits 10 title-scaled units below the bottom of the arrow.
-		Vector3 htlBackground = new Vector3(10 * topTitle.transform.localScale.x,
+		Vector3 htmlBackgroundPosition = new Vector3(10 * topTitle.transform.localScale.x,
 		                                     arrow.transform.localPosition.y * topTitle.transform.localScale.x
 		                                    - arrow.transform.localScale.y * topTitle.transform.localScale.x - 10 * topTitle.transform.localScale.x,
 		                                    30);
-		htmlBackground.transform.localPosition = htlBackground;
+		htmlBackground.transform.localPosition = htmlBackgroundPosition;
 		// NGUI clipRange holds centre x, centre y, width and height; this leaves a 20-unit margin
 		// on each side.
 		Vector4 panelHTMLclip = new Vector4(0,0,Screen.width - 40,h);
